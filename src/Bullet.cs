@@ -6,7 +6,8 @@ public class Bullet : MonoBehaviour
     private void OnCollisionEnter2D(Collision2D collision)
     {
         // Only minerals and asteroids stop a bullet; it passes through anything else.
-        if (collision.gameObject.tag == "Mineral")
+        Tag tag = collision.gameObject.GetComponent<Tag>();
+        if (tag != null && tag.HasTag("Mineral"))
         {
             Destroy(gameObject);
         }

@@ -88,7 +88,7 @@ public class HealthBar : MonoBehaviour
     {
         gameObject.GetComponent<Image>().sprite = emptyBar;
         // Resets the static score so the next run starts from zero.
-        Mineral.score = 0;
+        ScoreManager.score = 0;
         StartCoroutine(DeadCoroutine());
     }
 

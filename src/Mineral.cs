@@ -50,7 +50,7 @@ public class Mineral : MonoBehaviour
         // Matched by name, not tag, so the player object must be named exactly "Player".
         if(collision.gameObject.name == "Player")
         {
-            AddPoint();
+            ScoreManager.instance.AddPoint();
             Destroy(this.gameObject);
         }
 

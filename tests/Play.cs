@@ -26,6 +26,14 @@ static class Play
         return Program.Run(line);
     }
 
+    // A copy of the scene's own asteroid or mineral prefab of that name, put at a place.
+    public static GameObject Drop(string name, Vector3 at)
+    {
+        GameObject camera = GameObject.Find("Main Camera");
+        GameObject prefab = camera.GetComponent<DeployMineral>().myObjects.Concat(camera.GetComponent<DeployAsteroids>().myObjects).First(p => p.name == name);
+        return Object.Instantiate(prefab, at, Quaternion.identity);
+    }
+
     public static GameObject Ship()
     {
         return GameObject.Find("Player");
