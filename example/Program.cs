@@ -111,7 +111,7 @@ public static class Program
 
     static bool Seconds(string word, out int frames)
     {
-        bool read = double.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds) && seconds >= 0 && seconds < 1e6;
+        bool read = double.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds) && seconds >= 0;
         frames = read ? (int)Math.Round(seconds / 0.02) : 0;
         return read;
     }
@@ -245,24 +245,24 @@ public static class Program
         PauseMenu pauseMenu = canvas.AddComponent<PauseMenu>();
         pauseMenu.pauseMenuUI = pause;
         pauseMenu.settingsMenuUI = settings;
-        Button("Resume", pause, pauseMenu.Resume);
-        Button("Settings", pause, pauseMenu.Settings);
-        Button("Quit Menu", pause, pauseMenu.QuitMenu);
+        Control("Resume", pause, pauseMenu.Resume);
+        Control("Settings", pause, pauseMenu.Settings);
+        Control("Quit Menu", pause, pauseMenu.QuitMenu);
         AudioSettings audio = settings.AddComponent<AudioSettings>();
         Set(audio, "myMixer", mixer);
-        Set(audio, "masterSlider", Button("Master", settings, audio.SetMasterVolume).AddComponent<Slider>());
-        Set(audio, "musicSlider", Button("Music", settings, audio.SetMusicVolume).AddComponent<Slider>());
-        Set(audio, "soundSlider", Button("Sound", settings, audio.SetSoundVolume).AddComponent<Slider>());
+        Set(audio, "masterSlider", Control("Master", settings, audio.SetMasterVolume).AddComponent<Slider>());
+        Set(audio, "musicSlider", Control("Music", settings, audio.SetMusicVolume).AddComponent<Slider>());
+        Set(audio, "soundSlider", Control("Sound", settings, audio.SetSoundVolume).AddComponent<Slider>());
 
         countdown.winMenuUI = complete;
         countdown.winGameMenu = won;
         countdown.loseGameMenu = lost;
         countdown.creditsMenu = credits;
-        Button("Next Level", complete, countdown.NextLevel);
-        Button("Credits", won, countdown.Credits);
-        Button("Credits", lost, countdown.Credits);
-        Button("Quit Menu", credits, pauseMenu.QuitMenu);
-        Button("Quit Menu", dead, pauseMenu.QuitMenu);
+        Control("Next Level", complete, countdown.NextLevel);
+        Control("Credits", won, countdown.Credits);
+        Control("Credits", lost, countdown.Credits);
+        Control("Quit Menu", credits, pauseMenu.QuitMenu);
+        Control("Quit Menu", dead, pauseMenu.QuitMenu);
 
         ReadySetGo readySetGo = canvas.AddComponent<ReadySetGo>();
         readySetGo.ready = Make("Ready", canvas, false);
@@ -279,7 +279,7 @@ public static class Program
 
         ButtonStatus status = panel.AddComponent<ButtonStatus>();
         status.mineralProfile = Make("Mineral Profile", panel, true);
-        Button("Profile", panel, status.Click);
+        Control("Profile", panel, status.Click);
     }
 
     static GameObject Make(string name, GameObject parent, bool active)
@@ -302,11 +302,12 @@ public static class Program
         return Make(name, parent, true).AddComponent<AudioSource>();
     }
 
-    static GameObject Button(string name, GameObject parent, Action call)
+    // A button or slider that calls what the scene wires to it.
+    static GameObject Control(string name, GameObject parent, Action call)
     {
-        GameObject button = Make(name, parent, true);
-        button.AddComponent<Handler>().call = call;
-        return button;
+        GameObject control = Make(name, parent, true);
+        control.AddComponent<Handler>().call = call;
+        return control;
     }
 
     // Sets a field by name, private ones too, as the engine's scene loading does.
