@@ -84,8 +84,10 @@ public class HealthBar : MonoBehaviour
     }
 
     //If the player dies, trigger dead animation and health bar sprite
+    //Disabling stops Update, so the death sequence runs once
     private void Dead()
     {
+        enabled = false;
         gameObject.GetComponent<Image>().sprite = emptyBar;
         // Resets the static score so the next run starts from zero.
         ScoreManager.score = 0;

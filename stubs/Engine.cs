@@ -108,7 +108,7 @@ namespace UnityEngine
 
         static void Each(string message)
         {
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled))
             {
                 Send(b, message);
             }

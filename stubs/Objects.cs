@@ -152,6 +152,9 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        // A disabled behaviour gets no Update or FixedUpdate; its coroutines go on.
+        public bool enabled = true;
+
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.StartCoroutine(this, routine);

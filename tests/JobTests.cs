@@ -86,16 +86,18 @@ public class JobTests
         foreach (string sprite in new[] { "Three", "Half", "One", "Empty" })
         {
             Play.Drop("Asteroid 1", Play.Ship().transform.position);
-            string line = Play.Run("wait 0.04");
+            string line = Play.Run("wait 0.02");
             Assert.Contains("health " + sprite, line);
             Assert.Contains("Player Explode", line);
         }
 
         Assert.Equal("Dead", Play.Ship().GetComponent<Animator>().trigger);
         Assert.Equal(0, ScoreManager.score);
-        Assert.DoesNotContain("ship x -", Play.Run("wait 0.6"));
+        Assert.DoesNotContain("ship x -", Play.Run("wait 0.62"));
         Assert.Contains("ship x -", Play.Run("wait 0.1"));
-        Assert.DoesNotContain("Dead Menu", Play.Run("wait 1.7"));
+        string end = Play.Run("wait 1.7");
+        Assert.DoesNotContain("Dead Menu", end);
+        Assert.EndsWith("sounds: Game Over", end);
         Assert.Contains("shown: Dead Menu", Play.Run("wait 0.1"));
     }
 
