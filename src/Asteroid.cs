@@ -13,12 +13,14 @@ public class Asteroid : MonoBehaviour
     public GameObject target;
     public Animator animator;
     [SerializeField] private AudioSource explode;
+    private bool clockwise; //Spin direction, picked once in Start
 
     //Moving the asteroid down and define the screen bounds
     private void Start()
     {
         rb = GetComponent<Rigidbody2D>();
         rb.velocity = new Vector2(0, -speed);
+        clockwise = Random.Range(0, 100) < 50;
         // Screen.width/Screen.height is the top-right corner, so screenBounds holds the half-width
         // and half-height in world units.
         screenBounds = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, Camera.main.transform.position.z));
@@ -35,9 +37,8 @@ public class Asteroid : MonoBehaviour
             Destroy(this.gameObject);
         }
 
-        // The direction is picked again every frame, so the spin flickers between both ways
-        // instead of keeping one.
-        if (Random.Range(0, 100) < 50)
+        // The direction picked in Start is kept, so the asteroid spins one way around the target.
+        if (clockwise)
         {
             transform.RotateAround(target.transform.position, Vector3.back, 50 * Time.deltaTime);
         }
