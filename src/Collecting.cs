@@ -60,68 +60,68 @@ public class Collecting : MonoBehaviour
             // The coroutine must start before the flag is set: it runs up to its first yield at
             // once, so it still sees the old false value. With the order swapped, the notice would
             // never show.
-            StartCoroutine(Wait1());
+            StartCoroutine(ShowIronNotification());
             iron = true;
         }
 
         if (collision.gameObject.tag == "Nickel")
         {
-            StartCoroutine(Wait2());
+            StartCoroutine(ShowNickelNotification());
             nickel = true;
         }
 
         if (collision.gameObject.tag == "Cobalt")
         {
-            StartCoroutine(Wait3());
+            StartCoroutine(ShowCobaltNotification());
             cobalt = true;
         }
 
         if (collision.gameObject.tag == "Gold")
         {
-            StartCoroutine(Wait4());
+            StartCoroutine(ShowGoldNotification());
             gold = true;
         }
 
         if (collision.gameObject.tag == "Platinum")
         {
-            StartCoroutine(Wait5());
+            StartCoroutine(ShowPlatinumNotification());
             platinum = true;
         }
 
         if (collision.gameObject.tag == "Iridium")
         {
-            StartCoroutine(Wait6());
+            StartCoroutine(ShowIridiumNotification());
             iridium = true;
         }
 
         if (collision.gameObject.tag == "Palladium")
         {
-            StartCoroutine(Wait7());
+            StartCoroutine(ShowPalladiumNotification());
             palladium = true;
         }
 
         if (collision.gameObject.tag == "Osmium")
         {
-            StartCoroutine(Wait8());
+            StartCoroutine(ShowOsmiumNotification());
             osmium = true;
         }
 
         if (collision.gameObject.tag == "Ruthenium")
         {
-            StartCoroutine(Wait9());
+            StartCoroutine(ShowRutheniumNotification());
             ruthenium = true;
         }
 
         if (collision.gameObject.tag == "Manganese")
         {
-            StartCoroutine(Wait0());
+            StartCoroutine(ShowManganeseNotification());
             manganese = true;
         }
 
     }
 
     //Play sound and display iron notification UI
-    IEnumerator Wait1()
+    IEnumerator ShowIronNotification()
     {
         // Only the first pickup of a mineral plays the sound and shows the notice; later pickups
         // end here.
@@ -137,7 +137,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display nickel notification UI
-    IEnumerator Wait2()
+    IEnumerator ShowNickelNotification()
     {
         if (!nickel)
         {
@@ -149,7 +149,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display cobalt notification UI
-    IEnumerator Wait3()
+    IEnumerator ShowCobaltNotification()
     {
         if (!cobalt)
         {
@@ -161,7 +161,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display gold notification UI
-    IEnumerator Wait4()
+    IEnumerator ShowGoldNotification()
     {
         if (!gold)
         {
@@ -173,7 +173,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display platinum notification UI
-    IEnumerator Wait5()
+    IEnumerator ShowPlatinumNotification()
     {
         if (!platinum)
         {
@@ -185,7 +185,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display iridium notification UI
-    IEnumerator Wait6()
+    IEnumerator ShowIridiumNotification()
     {
         if (!iridium)
         {
@@ -197,7 +197,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display palladium notification UI
-    IEnumerator Wait7()
+    IEnumerator ShowPalladiumNotification()
     {
         if (!palladium)
         {
@@ -209,7 +209,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display osmium notification UI
-    IEnumerator Wait8()
+    IEnumerator ShowOsmiumNotification()
     {
         if (!osmium)
         {
@@ -221,7 +221,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display ruthenium notification UI
-    IEnumerator Wait9()
+    IEnumerator ShowRutheniumNotification()
     {
         if (!ruthenium)
         {
@@ -233,7 +233,7 @@ public class Collecting : MonoBehaviour
     }
 
     //Play sound and display manganese notification UI
-    IEnumerator Wait0()
+    IEnumerator ShowManganeseNotification()
     {
         if (!manganese)
         {
