@@ -20,7 +20,7 @@ public class DeployMineral : MonoBehaviour
     }
 
     //Start deploy mineral coroutine
-    void spawnEnemy()
+    void spawnMineral()
     {
         StartCoroutine(Wait());
     }
@@ -97,7 +97,7 @@ public class DeployMineral : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(respawnTime);
-            spawnEnemy();
+            spawnMineral();
         }
     }
 }
