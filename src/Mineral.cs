@@ -1,11 +1,11 @@
 using UnityEngine;
 using TMPro;
 
+/// <summary>
+/// Falls at a fixed speed and scores when the player touches it.
+/// </summary>
 public class Mineral : MonoBehaviour
 {
-    /// <summary>
-    /// Falls at a fixed speed and scores when the player touches it.
-    /// </summary>
     public float speed = 10f;   //Speed when the mineral is falling down
     private Rigidbody2D rb;
     private Vector2 screenBounds;
